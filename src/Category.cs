@@ -55,4 +55,9 @@ public class DressUpItem
     public LockType lockType;
     public int coins;
 
+    public enum LockType
+    {
+        Video,
+        Coins
+    }
 }

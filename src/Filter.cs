@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface Filter
+{
+    Texture2D Execute(Texture2D inTex);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How a make-up palette entry is unlocked.
+/// </summary>
+public enum LockType
+{
+    Ad,
+    Coins
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class NameAndScore
+{
+    public string name;
+    public int score;
+}
