@@ -105,7 +105,7 @@ namespace UnityEngine
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-                    if (serialized && !field.IsNotSerialized && !field.IsInitOnly)
+                    if (serialized && !field.IsDefined(typeof(NonSerializedAttribute), false) && !field.IsInitOnly)
                     {
                         field.SetValue(target, CopyValue(field.GetValue(source), map));
                     }
@@ -145,7 +145,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (value.GetType().IsSerializable && !(value is Delegate))
+            if (value.GetType().IsDefined(typeof(SerializableAttribute), false))
             {
                 object copy = Activator.CreateInstance(value.GetType(), true);
                 CopyFields(value, copy, map);
