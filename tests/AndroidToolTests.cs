@@ -17,14 +17,14 @@ public class AndroidToolTests : GameTest
         tool.ExitCallBack();
         tool.TimerAD();
         tool.DeleteAllAD();
-        foreach (string page in new[] { "interstitial ad", "button interstitial ad", "banner ad", "privacy policy page", "customer service page", "more games page", "exit ad", "timed ad", "removal of every ad" })
+        foreach (string method in new[] { "ChaPing", "BtnChaPing", "ShowBanner", "showPrivacy", "KeFu", "MoreGame", "U3DToAndroidExit", "TimerAD", "DeleteAllAD" })
         {
-            Assert.Contains("[phone] shows the " + page, log.ToString());
+            Assert.Contains("[phone] " + method + ": shows the ", log.ToString());
         }
         int paid = 0;
         tool.CallAdEvent(AndroidToolEnum.VideoClick, () => paid++);
         Assert.Equal(1, paid);
-        Assert.Contains("[phone] rewarded video 1 played to the end", log.ToString());
+        Assert.Contains("[phone] GameVideo1: rewarded video 1 played to the end", log.ToString());
     }
 
     [Fact]

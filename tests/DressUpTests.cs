@@ -83,21 +83,23 @@ public class DressUpTests : GameTest
     }
 
     [Fact]
-    public void LockedItemsUnlockByVideoOrCoinsAndTheUnlockLasts()
+    public void LockedItemsUnlockByCoinsOrVideoAndTheUnlocksLastByIndex()
     {
         PlayerPrefs.SetInt("Coins", 300);
         Start("DressUpScene");
         Open("ShoesCategory");
-        Do("click", Cells + "#2", "click", Dialog + "ButtonYes");
         Do("click", Cells + "#3", "click", Dialog + "ButtonYes");
         Assert.Equal(50, GameBalance.currentCoins);
-        Assert.False(Shown(Cells + "#2/LockedVideo") || Shown(Cells + "#3/LockedCoins"));
-        Do("click", Cells + "#3");
-        Assert.Equal("ShoesMaterial3", GlobalVariables.currentOutfit.shoes.material.name);
+        Assert.Equal("0,1,3,", PlayerPrefs.GetString("Shoes未解锁"));
 
         Restart("DressUpScene");
         Open("ShoesCategory");
-        Assert.False(Shown(Cells + "#2/LockedVideo") || Shown(Cells + "#3/LockedCoins"));
+        Assert.True(Shown(Cells + "#2/LockedVideo"));
+        Assert.False(Shown(Cells + "#3/LockedCoins"));
+        Do("click", Cells + "#2", "click", Dialog + "ButtonYes", "click", Cells + "#2");
+        Assert.False(Shown(Cells + "#2/LockedVideo"));
+        Assert.Equal("ShoesMaterial2", GlobalVariables.currentOutfit.shoes.material.name);
+        Assert.Equal("0,1,2,3,", PlayerPrefs.GetString("Shoes未解锁"));
     }
 
     [Fact]
@@ -113,21 +115,6 @@ public class DressUpTests : GameTest
         Do("click", NoCoins + "ButtonYes");
         Assert.Equal(300, GameBalance.currentCoins);
         Assert.False(Shown("Canvas/PopUps/PopUpDialogNoCoins"));
-    }
-
-    [Fact]
-    public void UnlocksAreLoadedByIndexLeavingTheGapsLocked()
-    {
-        PlayerPrefs.SetInt("Coins", 300);
-        Start("DressUpScene");
-        Open("SkirtCategory");
-        Do("click", Cells + "#3", "click", Dialog + "ButtonYes");
-        Assert.Equal("0,1,3,", PlayerPrefs.GetString("Skirts未解锁"));
-
-        Restart("DressUpScene");
-        Open("SkirtCategory");
-        Assert.True(Shown(Cells + "#2/LockedVideo"));
-        Assert.False(Shown(Cells + "#3/LockedCoins"));
     }
 
     [Fact]

@@ -27,7 +27,7 @@ namespace UnityEngine
         {
             if (methodName == "GameVideo1")
             {
-                Debug.Log("[phone] rewarded video " + args[0] + " played to the end");
+                Debug.Log("[phone] GameVideo1: rewarded video " + args[0] + " played to the end");
                 UnitySendMessage("AndroidObj", "AdSuccessCallBack", args[0]);
             }
             else if (methodName == "Version")
@@ -36,7 +36,7 @@ namespace UnityEngine
             }
             else if (pages.ContainsKey(methodName))
             {
-                Debug.Log("[phone] shows the " + pages[methodName]);
+                Debug.Log("[phone] " + methodName + ": shows the " + pages[methodName]);
             }
             else
             {
