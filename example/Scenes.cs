@@ -1,6 +1,7 @@
 // The example's scenes: for each scene name, the objects that the scripts look up and the fields
 // they read, as a saved scene would hold them, with blank placeholder art. This is the engine's
 // part (a scene file), not the game's code.
+using Action = System.Action;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -13,16 +14,27 @@ public static class Scenes
     /// <summary>The value-changed wiring of each input field, keyed by the field's Text.</summary>
     public static readonly Dictionary<Text, UnityEvent> inputFields = new Dictionary<Text, UnityEvent>();
 
-    public static readonly string[] names = { "HomeScene", "DressUpScene", "HireStylist", "ChooseLocationScene", "PhotoShootingScene", "ContestScene" };
+    static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
+    {
+        { "HomeScene", HomeScene },
+        { "DressUpScene", DressUpScene },
+        { "HireStylist", HireStylist },
+        { "ChooseLocationScene", ChooseLocationScene },
+        { "PhotoShootingScene", PhotoShootingScene },
+        { "ContestScene", ContestScene }
+    };
+
+    public static IEnumerable<string> names
+    {
+        get { return builders.Keys; }
+    }
 
     public static void Register()
     {
-        Host.RegisterScene("HomeScene", HomeScene);
-        Host.RegisterScene("DressUpScene", DressUpScene);
-        Host.RegisterScene("HireStylist", HireStylist);
-        Host.RegisterScene("ChooseLocationScene", ChooseLocationScene);
-        Host.RegisterScene("PhotoShootingScene", PhotoShootingScene);
-        Host.RegisterScene("ContestScene", ContestScene);
+        foreach (KeyValuePair<string, Action> builder in builders)
+        {
+            Host.RegisterScene(builder.Key, builder.Value);
+        }
     }
 
     /// <summary>The objects kept across scenes, made once at start.</summary>
