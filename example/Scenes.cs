@@ -168,7 +168,8 @@ public static class Scenes
         Transform prefabs = Node("Prefabs", null, false).transform;
         GameObject choice = Choice("MakeUpChoice", prefabs, false);
         manager.makeUpRemover = Choice("MakeUpRemover", prefabs, true);
-        manager.lipstickChoicePrefab = manager.lipGlossChoicePrefab = manager.eyeShadowChoicePrefab = manager.blushChoicePrefab = choice;
+        manager.lipGlossChoicePrefab = Choice("LipGlossChoice", prefabs, true);
+        manager.lipstickChoicePrefab = manager.eyeShadowChoicePrefab = manager.blushChoicePrefab = choice;
         manager.eyeLinerChoicePrefab = manager.eyeLashChoicePrefab = manager.facePaintChoicePrefab = manager.eyebrowChoicePrefab = manager.eyeColorChoice = choice;
         manager.eyeShadowsPallete = Pallete("EyeShadows");
         manager.lipstickPallete = Pallete("Lipsticks");
@@ -336,17 +337,17 @@ public static class Scenes
 
     /// <summary>
     /// The one shape that every make-up choice and the remover share. Its Button is switched off:
-    /// a click reaches it through DraggableMakeUpChoice. The remover drags from the start; a
-    /// choice's brush drags once its shade is chosen.
+    /// a click reaches it through DraggableMakeUpChoice. The Icon of the remover and of the lip gloss
+    /// drags from the start; a choice's brush drags once its shade is chosen.
     /// </summary>
-    static GameObject Choice(string name, Transform prefabs, bool remover)
+    static GameObject Choice(string name, Transform prefabs, bool iconDrags)
     {
         GameObject choice = Node(name, prefabs);
         choice.AddComponent<Button>().enabled = false;
         DraggableMakeUpChoice draggable = choice.AddComponent<DraggableMakeUpChoice>();
         GameObject icon = Node("Icon", choice.transform);
         icon.AddComponent<Image>();
-        Draggable(icon, draggable, remover);
+        Draggable(icon, draggable, iconDrags);
         Node("Selected", choice.transform, false);
         foreach (string part in new[] { "Brush", "LipstickBody" })
         {

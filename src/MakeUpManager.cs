@@ -68,6 +68,7 @@ public class MakeUpManager : MonoBehaviour {
     void Awake()
     {
        
+        blushesPallete.LoadUnlocked();
         eyeBrowsPallete.LoadUnlocked();
         eyeColorPallete.LoadUnlocked();
         eyeLashesPallete.LoadUnlocked();

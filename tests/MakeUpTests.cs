@@ -87,11 +87,15 @@ public class MakeUpTests : GameTest
         Open("LipstickCategory");
         Do("click", Choices + "#3", "click", Dialog + "ButtonYes");
         Assert.False(Shown(Choices + "#3/LockedVideo"));
+        Open("BlushesCategory");
+        Do("click", Choices + "#2", "click", Dialog + "ButtonYes");
 
         Restart("HireStylist");
         Open("LipstickCategory");
         Assert.False(Shown(Choices + "#3/LockedVideo"));
         Assert.True(Shown(Choices + "#4/LockedCoins"));
+        Open("BlushesCategory");
+        Assert.False(Shown(Choices + "#2/LockedVideo"));
     }
 
     [Fact]
