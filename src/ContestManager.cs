@@ -69,7 +69,8 @@ public class ContestManager : MonoBehaviour
             text3 = animator.transform.Find("Pic2/LikesHolder/Text").GetComponent<Text>();
 
             // t rises by 0.01 every 0.05 s, so the count takes about 100 steps, roughly 5 seconds.
-            // Float drift can leave the last shown value just short of the final count.
+            // Float drift can leave the last shown value just short, so the final counts are set
+            // once the count ends.
             while (t < 1)//counter animation
             {
                 text1.text = ((int)Mathf.Lerp(0, votes1, t)).ToString();
@@ -134,6 +135,9 @@ public class ContestManager : MonoBehaviour
                 GameBalance.Instance.AddCoins(GameBalance.Instance.firstPlaceReward);
             });
         }
+        text1.text = votes1.ToString();
+        text2.text = votes2.ToString();
+        text3.text = votes3.ToString();
 
         // Fades the place labels in over about 100 frames. The labels are found under each
         // picture's grandparent, so the hierarchy must keep the Pic/LikesHolder/Text nesting.

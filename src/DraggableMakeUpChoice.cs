@@ -36,7 +36,12 @@ public class DraggableMakeUpChoice : MonoBehaviour , IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        OnClick();
+        // An enabled, interactable Button gets the same click and invokes onClick itself.
+        Button button = GetComponent<Button>();
+        if (!button.enabled || !button.interactable)
+        {
+            OnClick();
+        }
         
     }
 }

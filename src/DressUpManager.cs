@@ -157,10 +157,12 @@ public class DressUpManager : MonoBehaviour
             if (this.dressesCategoryData.items[0].lockType == DressUpItem.LockType.Video)
             {
                 this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(false);
             }
             else
             {
                 this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(false);
                 this.selectionScroll.GetChild(0).Find("LockedCoins/Text").GetComponent<Text>().text = this.dressesCategoryData.items[0].coins.ToString();
             }
         }
@@ -237,10 +239,12 @@ public class DressUpManager : MonoBehaviour
                 if (this.dressesCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
                     gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
                     gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
                     gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.dressesCategoryData.items[index].coins.ToString();
                 }
             }
@@ -375,10 +379,12 @@ public class DressUpManager : MonoBehaviour
             if (this.pantsCategoryData.items[0].lockType == DressUpItem.LockType.Video)
             {
                 this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(false);
             }
             else
             {
                 this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(false);
                 this.selectionScroll.GetChild(0).Find("LockedCoins/Text").GetComponent<Text>().text = this.pantsCategoryData.items[0].coins.ToString();
             }
         }
@@ -435,10 +441,12 @@ public class DressUpManager : MonoBehaviour
                 if (this.pantsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
                     gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
                     gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
                     gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.pantsCategoryData.items[index].coins.ToString();
                 }
             }
@@ -526,15 +534,21 @@ public class DressUpManager : MonoBehaviour
         // The holders are switched only after the shirt fallback runs. This way, shirtsHolder
         // becomes active with one child already visible.
         this.pantsHolder.gameObject.SetActive(true);
+        this.skirtsHolder.gameObject.SetActive(false);
         this.dressesHolder.gameObject.SetActive(false);
         this.shirtsHolder.gameObject.SetActive(true);
         this.pantsHolder.GetChild(pants.indexOfMesh).gameObject.SetActive(true);
         this.pantsHolder.GetChild(pants.indexOfMesh).GetComponent<SkinnedMeshRenderer>().material = pants.material;
-        // Pants are counted once. A dress or skirt that was counted is uncounted, since neither
-        // can be worn with pants.
+        // Pants are counted once, and so is the shirt that shows with them. A dress or skirt that
+        // was counted is uncounted, since neither can be worn with pants.
         if (!this.bPants)
         {
             this.bPants = true;
+            ++GlobalVariables.itemsUsed;
+        }
+        if (!this.bShirt)
+        {
+            this.bShirt = true;
             ++GlobalVariables.itemsUsed;
         }
         if (this.bDress)
@@ -573,10 +587,12 @@ public class DressUpManager : MonoBehaviour
             if (this.skirtsCategoryData.items[0].lockType == DressUpItem.LockType.Video)
             {
                 this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(false);
             }
             else
             {
                 this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(false);
                 this.selectionScroll.GetChild(0).Find("LockedCoins/Text").GetComponent<Text>().text = this.skirtsCategoryData.items[0].coins.ToString();
             }
         }
@@ -633,10 +649,12 @@ public class DressUpManager : MonoBehaviour
                 if (this.skirtsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
                     gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
                     gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
                     gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.skirtsCategoryData.items[index].coins.ToString();
                 }
             }
@@ -733,6 +751,11 @@ public class DressUpManager : MonoBehaviour
             ++GlobalVariables.itemsUsed;
             this.bSkirt = true;
         }
+        if (!this.bShirt)
+        {
+            ++GlobalVariables.itemsUsed;
+            this.bShirt = true;
+        }
         if (this.bPants)
         {
             this.bPants = false;
@@ -769,10 +792,12 @@ public class DressUpManager : MonoBehaviour
             if (this.shirtsCategoryData.items[0].lockType == DressUpItem.LockType.Video)
             {
                 this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(false);
             }
             else
             {
                 this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(false);
                 this.selectionScroll.GetChild(0).Find("LockedCoins/Text").GetComponent<Text>().text = this.shirtsCategoryData.items[0].coins.ToString();
             }
         }
@@ -829,10 +854,12 @@ public class DressUpManager : MonoBehaviour
                 if (this.shirtsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
                     gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
                     gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
                     gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shirtsCategoryData.items[index].coins.ToString();
                 }
             }
@@ -920,18 +947,23 @@ public class DressUpManager : MonoBehaviour
                 pantsHolder.GetChild(pants.indexOfMesh).GetComponent<SkinnedMeshRenderer>().material = pants.material;
             }
         }
-        // pantsHolder is switched on here even when the outfit is a skirt with a shirt.
-        // skirtsHolder is left as it was.
-        this.pantsHolder.gameObject.SetActive(true);
+        // pantsHolder is switched on only for pants with a shirt, so a skirt kept above shows
+        // without the pants worn before it. skirtsHolder is left as it was.
+        this.pantsHolder.gameObject.SetActive(GlobalVariables.currentOutfit.type == OutfitType.PantsAndShirt);
         this.shirtsHolder.gameObject.SetActive(true);
         this.dressesHolder.gameObject.SetActive(false);
         this.shirtsHolder.GetChild(shirt.indexOfMesh).gameObject.SetActive(true);
         this.shirtsHolder.GetChild(shirt.indexOfMesh).GetComponent<SkinnedMeshRenderer>().material = shirt.material;
-        // A shirt adds to itemsUsed once, and replaces a counted dress. Pants or skirt counts are
-        // not touched here, even when default pants were put on above.
+        // A shirt adds to itemsUsed once, and replaces a counted dress. Pants that show with it,
+        // the default ones put on above or those worn before a dress, are counted too.
         if (!this.bShirt)
         {
             this.bShirt = true;
+            ++GlobalVariables.itemsUsed;
+        }
+        if (GlobalVariables.currentOutfit.type == OutfitType.PantsAndShirt && !this.bPants)
+        {
+            this.bPants = true;
             ++GlobalVariables.itemsUsed;
         }
         if (!this.bDress)
@@ -965,10 +997,12 @@ public class DressUpManager : MonoBehaviour
             if (this.shoesCategoryData.items[0].lockType == DressUpItem.LockType.Video)
             {
                 this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(false);
             }
             else
             {
                 this.selectionScroll.GetChild(0).Find("LockedCoins").gameObject.SetActive(true);
+                this.selectionScroll.GetChild(0).Find("LockedVideo").gameObject.SetActive(false);
                 this.selectionScroll.GetChild(0).Find("LockedCoins/Text").GetComponent<Text>().text = this.shoesCategoryData.items[0].coins.ToString();
             }
         }
@@ -1025,10 +1059,12 @@ public class DressUpManager : MonoBehaviour
                 if (this.shoesCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
                     gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
                     gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
                     gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shoesCategoryData.items[index].coins.ToString();
                 }
             }

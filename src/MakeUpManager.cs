@@ -548,7 +548,11 @@ public class MakeUpManager : MonoBehaviour {
     public void OpenBlushesCategory() 
     {
         OpenEyes();
-        StartCoroutine(OpenBlushesCategoryC());
+        if (coro != null)
+        {
+            StopCoroutine(coro);
+        }
+        coro = StartCoroutine(OpenBlushesCategoryC());
 
     }
 
@@ -825,7 +829,11 @@ public class MakeUpManager : MonoBehaviour {
 
     public void OpenEyebrowsCategory()
     {
-        StartCoroutine(OpenEyebrowsCategoryC());
+        if (coro != null)
+        {
+            StopCoroutine(coro);
+        }
+        coro = StartCoroutine(OpenEyebrowsCategoryC());
     }
 
     IEnumerator OpenEyebrowsCategoryC()
@@ -1116,6 +1124,7 @@ public class MakeUpManager : MonoBehaviour {
 		blash = true;
 	}
         canvas.transform.Find("MakeUpTutorial/EyeLashes").gameObject.SetActive(true);
+        selectionScroll.GetChild(index).Find("Icon").GetComponent<ItemDrag>().onTriggerEnter.RemoveAllListeners();
         selectionScroll.GetChild(index).Find("Icon").GetComponent<ItemDrag>().onTriggerEnter.AddListener(delegate
         {
         });
@@ -1124,7 +1133,11 @@ public class MakeUpManager : MonoBehaviour {
     public void OpenLipGlossCategory()
     {
   
-        StartCoroutine(OpenLipGlossCategoryC());
+        if (coro != null)
+        {
+            StopCoroutine(coro);
+        }
+        coro = StartCoroutine(OpenLipGlossCategoryC());
     }
 
     IEnumerator OpenLipGlossCategoryC()

@@ -63,23 +63,45 @@ public class DressUpTests : GameTest
         Assert.Equal(OutfitType.PantsAndShirt, GlobalVariables.currentOutfit.type);
         Assert.True(GlobalVariables.currentOutfit.shirt.isDefault);
         Assert.True(Shown("Girl/Shirts/ShirtsMesh0") && Shown("Girl/Pants/PantsMesh1") && !Shown("Girl/Dresses"));
-        Assert.Equal(1, GlobalVariables.itemsUsed);
+        Assert.Equal(2, GlobalVariables.itemsUsed);
         Open("ShirtCategory");
         Do("click", Cells + "#1");
         Assert.Equal(2, GlobalVariables.itemsUsed);
         Open("DressCategory");
         Do("click", Cells + "#1");
         Assert.Equal(1, GlobalVariables.itemsUsed);
+        Open("PantsCategory");
+        Do("click", Cells + "#1");
+        Assert.True(Shown("Girl/Shirts/ShirtsMesh1"));
+        Assert.Equal(2, GlobalVariables.itemsUsed);
+        Open("SkirtCategory");
+        Do("click", Cells + "#1");
+        Open("ShirtCategory");
+        Do("click", Cells + "#0");
+        Assert.Equal(OutfitType.SkirtAndShirt, GlobalVariables.currentOutfit.type);
+        Assert.False(Shown("Girl/Pants"));
+        Open("PantsCategory");
+        Do("click", Cells + "#0");
+        Assert.False(Shown("Girl/Skirts"));
+        Assert.Equal(2, GlobalVariables.itemsUsed);
 
         Restart("DressUpScene");
         GlobalVariables.itemsUsed = 0;
         Open("SkirtCategory");
         Do("click", Cells + "#1");
+        Assert.Equal(2, GlobalVariables.itemsUsed);
         Open("ShirtCategory");
         Do("click", Cells + "#1");
         Assert.Equal(OutfitType.PantsAndShirt, GlobalVariables.currentOutfit.type);
         Assert.True(GlobalVariables.currentOutfit.pants.isDefault);
         Assert.True(Shown("Girl/Pants/PantsMesh0"));
+
+        Restart("DressUpScene");
+        GlobalVariables.itemsUsed = 0;
+        Open("ShirtCategory");
+        Do("click", Cells + "#1");
+        Assert.True(Shown("Girl/Pants/PantsMesh0"));
+        Assert.Equal(2, GlobalVariables.itemsUsed);
     }
 
     [Fact]

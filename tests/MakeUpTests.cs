@@ -78,6 +78,11 @@ public class MakeUpTests : GameTest
 
         Do("drag", Choices + "#0/Icon", "wait", "1");
         Assert.Contains("OPEN EYES!", log.ToString());
+
+        Find(Choices + "#2").GetComponent<Button>().enabled = true;
+        int clicks = Played().Count(c => c == "MakeUpClick");
+        Do("click", Choices + "#2");
+        Assert.Equal(clicks + 1, Played().Count(c => c == "MakeUpClick"));
     }
 
     [Fact]
