@@ -106,8 +106,8 @@ public class MakeUpManager : MonoBehaviour {
                 dressesHolder.GetChild(GlobalVariables.currentOutfit.dress.indexOfMesh).GetComponent<SkinnedMeshRenderer>().material = GlobalVariables.currentOutfit.dress.material;
                 shirtsHolder.gameObject.SetActive(false);
                 break;
-             case OutfitType.Shirt_And_Pants:
-             case OutfitType.Shirt_And_Skirt:
+             case OutfitType.PantsAndShirt:
+             case OutfitType.SkirtAndShirt:
                 foreach(Transform shirt in shirtsHolder)
                 {
                     shirt.gameObject.SetActive(false);
