@@ -142,7 +142,7 @@ public class DressUpManager : MonoBehaviour
         this.scrollHolder.GetComponent<Animator>().SetTrigger("show");
         // The wait gives the "show" animation time to start before the scroll content is rebuilt
         // underneath it. The new cells are not built until the wait ends.
-        yield return (object) new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         // Order matters here. Old cells are destroyed first so that DeselectChoices only walks the
         // template. Then only the tapped category's highlight is turned back on.
         this.CleanScroll();
@@ -323,7 +323,7 @@ public class DressUpManager : MonoBehaviour
         GlobalVariables.currentOutfit.type = OutfitType.Dress;
         // Every dress mesh is hidden first, so that only the one at dress.indexOfMesh stays
         // visible. indexOfMesh must be a valid child index of dressesHolder.
-        foreach (Transform transform in (Transform) this.dressesHolder)
+        foreach (Transform transform in this.dressesHolder)
             transform.gameObject.SetActive(false);
         this.dressesHolder.gameObject.SetActive(true);
         this.pantsHolder.gameObject.SetActive(false);
@@ -368,7 +368,7 @@ public class DressUpManager : MonoBehaviour
     private IEnumerator OpenPantsCategoryC()
     {
         this.scrollHolder.GetComponent<Animator>().SetTrigger("show");
-        yield return (object) new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         this.CleanScroll();
         this.DeselectCategories();
         this.DeselectChoices();
@@ -510,7 +510,7 @@ public class DressUpManager : MonoBehaviour
         PlayPantsSkirtParticle();
         GlobalVariables.currentOutfit.pants = pants;
         GlobalVariables.currentOutfit.type = OutfitType.PantsAndShirt;
-        foreach (Transform transform in (Transform) this.pantsHolder)
+        foreach (Transform transform in this.pantsHolder)
             transform.gameObject.SetActive(false);
         // All shirt meshes being inactive means no shirt has been chosen yet, or the last outfit
         // was a dress. In that case the first item flagged isDefault is used, or item 0 when none
@@ -576,7 +576,7 @@ public class DressUpManager : MonoBehaviour
     private IEnumerator OpenSkirtsCategoryC()
     {
         this.scrollHolder.GetComponent<Animator>().SetTrigger("show");
-        yield return (object) new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         this.CleanScroll();
         this.DeselectCategories();
         this.DeselectChoices();
@@ -781,7 +781,7 @@ public class DressUpManager : MonoBehaviour
     private IEnumerator OpenShirtsCategoryC()
     {
         this.scrollHolder.GetComponent<Animator>().SetTrigger("show");
-        yield return (object) new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         this.CleanScroll();
         this.DeselectCategories();
         this.DeselectChoices();
@@ -925,7 +925,7 @@ public class DressUpManager : MonoBehaviour
         GlobalVariables.currentOutfit.shirt = shirt;
         if (GlobalVariables.currentOutfit.type != OutfitType.PantsAndShirt && GlobalVariables.currentOutfit.type != OutfitType.SkirtAndShirt)
             GlobalVariables.currentOutfit.type = OutfitType.PantsAndShirt;
-        foreach (Transform transform in (Transform) this.shirtsHolder)
+        foreach (Transform transform in this.shirtsHolder)
             transform.gameObject.SetActive(false);
         // When no pants mesh is active, default pants are forced on and the type is set to pants
         // with a shirt. A skirt can also hide all pants meshes, so this can override the type that
@@ -986,7 +986,7 @@ public class DressUpManager : MonoBehaviour
     private IEnumerator OpenShoesCategoryC()
     {
         this.scrollHolder.GetComponent<Animator>().SetTrigger("show");
-        yield return (object) new WaitForSeconds(0.4f);
+        yield return new WaitForSeconds(0.4f);
         this.CleanScroll();
         this.DeselectCategories();
         this.DeselectChoices();
@@ -1127,7 +1127,7 @@ public class DressUpManager : MonoBehaviour
             SoundManager.Instance.Play_RandomPhrase();
         PlayShoesParticle();
         GlobalVariables.currentOutfit.shoes = shoes;
-        foreach (Transform transform in (Transform) this.shoesHolder)
+        foreach (Transform transform in this.shoesHolder)
             transform.gameObject.SetActive(false);
         this.shoesHolder.gameObject.SetActive(true);
         this.shoesHolder.GetChild(shoes.indexOfMesh).gameObject.SetActive(true);
@@ -1152,7 +1152,7 @@ public class DressUpManager : MonoBehaviour
     /// </summary>
     public void PlayParticle()
     {
-        foreach (Transform transform in (Transform) this.fullParticle)
+        foreach (Transform transform in this.fullParticle)
             transform.GetComponent<ParticleSystem>().Play();
         // Rebind resets the Animator to its default pose. Without it, calling Play on a state that
         // is already playing would not restart it from the beginning.
