@@ -227,36 +227,36 @@ public class DressUpManager : MonoBehaviour
             // item 0. Every field that differs per item is therefore overwritten below. That
             // includes hiding both badges for unlocked items, because the clone inherits item 0's
             // badge state.
-            GameObject gameObject = Instantiate(this.selectionScroll.GetChild(0).gameObject);
+            GameObject cell = Instantiate(this.selectionScroll.GetChild(0).gameObject);
             // The lambda below captures this per-iteration copy rather than the loop variable.
             // Capturing index itself would make every button see its final value, which is
             // items.Count when the click happens.
             int magicIndex = index;
-            gameObject.transform.SetParent(this.selectionScroll, false);
-            gameObject.transform.GetChild(0).GetComponent<Image>().sprite = this.dressesCategoryData.items[index].icon;
+            cell.transform.SetParent(this.selectionScroll, false);
+            cell.transform.GetChild(0).GetComponent<Image>().sprite = this.dressesCategoryData.items[index].icon;
             if (this.dressesCategoryData.items[index].Locked)
             {
                 if (this.dressesCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                    gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.dressesCategoryData.items[index].coins.ToString();
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                    cell.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.dressesCategoryData.items[index].coins.ToString();
                 }
             }
             else
             {
-                gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                cell.transform.Find("LockedCoins").gameObject.SetActive(false);
             }
             // The clone also copied item 0's persistent listeners, so they are cleared before this
             // item's handler is attached. Otherwise one click would also act on item 0.
-            gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-            gameObject.GetComponent<Button>().onClick.AddListener((() =>
+            cell.GetComponent<Button>().onClick.RemoveAllListeners();
+            cell.GetComponent<Button>().onClick.AddListener((() =>
             {
                 if (!this.dressesCategoryData.items[magicIndex].Locked)
                 {
@@ -323,8 +323,8 @@ public class DressUpManager : MonoBehaviour
         GlobalVariables.currentOutfit.type = OutfitType.Dress;
         // Every dress mesh is hidden first, so that only the one at dress.indexOfMesh stays
         // visible. indexOfMesh must be a valid child index of dressesHolder.
-        foreach (Transform transform in this.dressesHolder)
-            transform.gameObject.SetActive(false);
+        foreach (Transform child in this.dressesHolder)
+            child.gameObject.SetActive(false);
         this.dressesHolder.gameObject.SetActive(true);
         this.pantsHolder.gameObject.SetActive(false);
         this.shirtsHolder.gameObject.SetActive(false);
@@ -432,31 +432,31 @@ public class DressUpManager : MonoBehaviour
         }));
         for (int index = 1; index < this.pantsCategoryData.items.Count; ++index)
         {
-            GameObject gameObject = Instantiate(this.selectionScroll.GetChild(0).gameObject);
+            GameObject cell = Instantiate(this.selectionScroll.GetChild(0).gameObject);
             int magicIndex = index;
-            gameObject.transform.SetParent(this.selectionScroll, false);
-            gameObject.transform.GetChild(0).GetComponent<Image>().sprite = this.pantsCategoryData.items[index].icon;
+            cell.transform.SetParent(this.selectionScroll, false);
+            cell.transform.GetChild(0).GetComponent<Image>().sprite = this.pantsCategoryData.items[index].icon;
             if (this.pantsCategoryData.items[index].Locked)
             {
                 if (this.pantsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                    gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.pantsCategoryData.items[index].coins.ToString();
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                    cell.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.pantsCategoryData.items[index].coins.ToString();
                 }
             }
             else
             {
-                gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                cell.transform.Find("LockedCoins").gameObject.SetActive(false);
             }
-            gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-            gameObject.GetComponent<Button>().onClick.AddListener((() =>
+            cell.GetComponent<Button>().onClick.RemoveAllListeners();
+            cell.GetComponent<Button>().onClick.AddListener((() =>
             {
                 if (!this.pantsCategoryData.items[magicIndex].Locked)
                 {
@@ -510,8 +510,8 @@ public class DressUpManager : MonoBehaviour
         PlayPantsSkirtParticle();
         GlobalVariables.currentOutfit.pants = pants;
         GlobalVariables.currentOutfit.type = OutfitType.PantsAndShirt;
-        foreach (Transform transform in this.pantsHolder)
-            transform.gameObject.SetActive(false);
+        foreach (Transform child in this.pantsHolder)
+            child.gameObject.SetActive(false);
         // All shirt meshes being inactive means no shirt has been chosen yet, or the last outfit
         // was a dress. In that case the first item flagged isDefault is used, or item 0 when none
         // is flagged.
@@ -640,31 +640,31 @@ public class DressUpManager : MonoBehaviour
         }));
         for (int index = 1; index < this.skirtsCategoryData.items.Count; ++index)
         {
-            GameObject gameObject = Instantiate(this.selectionScroll.GetChild(0).gameObject);
+            GameObject cell = Instantiate(this.selectionScroll.GetChild(0).gameObject);
             int magicIndex = index;
-            gameObject.transform.SetParent(this.selectionScroll, false);
-            gameObject.transform.GetChild(0).GetComponent<Image>().sprite = this.skirtsCategoryData.items[index].icon;
+            cell.transform.SetParent(this.selectionScroll, false);
+            cell.transform.GetChild(0).GetComponent<Image>().sprite = this.skirtsCategoryData.items[index].icon;
             if (this.skirtsCategoryData.items[index].Locked)
             {
                 if (this.skirtsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                    gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.skirtsCategoryData.items[index].coins.ToString();
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                    cell.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.skirtsCategoryData.items[index].coins.ToString();
                 }
             }
             else
             {
-                gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                cell.transform.Find("LockedCoins").gameObject.SetActive(false);
             }
-            gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-            gameObject.GetComponent<Button>().onClick.AddListener((() =>
+            cell.GetComponent<Button>().onClick.RemoveAllListeners();
+            cell.GetComponent<Button>().onClick.AddListener((() =>
             {
                 if (!this.skirtsCategoryData.items[magicIndex].Locked)
                 {
@@ -718,9 +718,9 @@ public class DressUpManager : MonoBehaviour
         PlayPantsSkirtParticle();
         GlobalVariables.currentOutfit.skirt = skirt;
         GlobalVariables.currentOutfit.type = OutfitType.SkirtAndShirt;
-        foreach (Transform transform in this.skirtsHolder)
+        foreach (Transform child in this.skirtsHolder)
         {
-            transform.gameObject.SetActive(false);
+            child.gameObject.SetActive(false);
         }
         // Applies the same fallback as ChangePants: the isDefault shirt, else shirt item 0, is
         // shown when no shirt mesh is active.
@@ -845,31 +845,31 @@ public class DressUpManager : MonoBehaviour
         }));
         for (int index = 1; index < this.shirtsCategoryData.items.Count; ++index)
         {
-            GameObject gameObject = Instantiate(this.selectionScroll.GetChild(0).gameObject);
+            GameObject cell = Instantiate(this.selectionScroll.GetChild(0).gameObject);
             int magicIndex = index;
-            gameObject.transform.SetParent(this.selectionScroll, false);
-            gameObject.transform.GetChild(0).GetComponent<Image>().sprite = this.shirtsCategoryData.items[index].icon;
+            cell.transform.SetParent(this.selectionScroll, false);
+            cell.transform.GetChild(0).GetComponent<Image>().sprite = this.shirtsCategoryData.items[index].icon;
             if (this.shirtsCategoryData.items[index].Locked)
             {
                 if (this.shirtsCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                    gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shirtsCategoryData.items[index].coins.ToString();
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                    cell.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shirtsCategoryData.items[index].coins.ToString();
                 }
             }
             else
             {
-                gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                cell.transform.Find("LockedCoins").gameObject.SetActive(false);
             }
-            gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-            gameObject.GetComponent<Button>().onClick.AddListener((() =>
+            cell.GetComponent<Button>().onClick.RemoveAllListeners();
+            cell.GetComponent<Button>().onClick.AddListener((() =>
             {
                 if (!this.shirtsCategoryData.items[magicIndex].Locked)
                 {
@@ -925,8 +925,8 @@ public class DressUpManager : MonoBehaviour
         GlobalVariables.currentOutfit.shirt = shirt;
         if (GlobalVariables.currentOutfit.type != OutfitType.PantsAndShirt && GlobalVariables.currentOutfit.type != OutfitType.SkirtAndShirt)
             GlobalVariables.currentOutfit.type = OutfitType.PantsAndShirt;
-        foreach (Transform transform in this.shirtsHolder)
-            transform.gameObject.SetActive(false);
+        foreach (Transform child in this.shirtsHolder)
+            child.gameObject.SetActive(false);
         // When no pants mesh is active, default pants are forced on and the type is set to pants
         // with a shirt. A skirt can also hide all pants meshes, so this can override the type that
         // was kept above.
@@ -1050,31 +1050,31 @@ public class DressUpManager : MonoBehaviour
         }));
         for (int index = 1; index < this.shoesCategoryData.items.Count; ++index)
         {
-            GameObject gameObject = Instantiate(this.selectionScroll.GetChild(0).gameObject);
+            GameObject cell = Instantiate(this.selectionScroll.GetChild(0).gameObject);
             int magicIndex = index;
-            gameObject.transform.SetParent(this.selectionScroll, false);
-            gameObject.transform.GetChild(0).GetComponent<Image>().sprite = this.shoesCategoryData.items[index].icon;
+            cell.transform.SetParent(this.selectionScroll, false);
+            cell.transform.GetChild(0).GetComponent<Image>().sprite = this.shoesCategoryData.items[index].icon;
             if (this.shoesCategoryData.items[index].Locked)
             {
                 if (this.shoesCategoryData.items[index].lockType == DressUpItem.LockType.Video)
                 {
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(true);
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("LockedCoins").gameObject.SetActive(true);
-                    gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                    gameObject.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shoesCategoryData.items[index].coins.ToString();
+                    cell.transform.Find("LockedCoins").gameObject.SetActive(true);
+                    cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                    cell.transform.Find("LockedCoins/Text").GetComponent<Text>().text = this.shoesCategoryData.items[index].coins.ToString();
                 }
             }
             else
             {
-                gameObject.transform.Find("LockedVideo").gameObject.SetActive(false);
-                gameObject.transform.Find("LockedCoins").gameObject.SetActive(false);
+                cell.transform.Find("LockedVideo").gameObject.SetActive(false);
+                cell.transform.Find("LockedCoins").gameObject.SetActive(false);
             }
-            gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-            gameObject.GetComponent<Button>().onClick.AddListener((() =>
+            cell.GetComponent<Button>().onClick.RemoveAllListeners();
+            cell.GetComponent<Button>().onClick.AddListener((() =>
             {
                 if (!this.shoesCategoryData.items[magicIndex].Locked)
                 {
@@ -1127,8 +1127,8 @@ public class DressUpManager : MonoBehaviour
             SoundManager.Instance.Play_RandomPhrase();
         PlayShoesParticle();
         GlobalVariables.currentOutfit.shoes = shoes;
-        foreach (Transform transform in this.shoesHolder)
-            transform.gameObject.SetActive(false);
+        foreach (Transform child in this.shoesHolder)
+            child.gameObject.SetActive(false);
         this.shoesHolder.gameObject.SetActive(true);
         this.shoesHolder.GetChild(shoes.indexOfMesh).gameObject.SetActive(true);
         this.shoesHolder.GetChild(shoes.indexOfMesh).GetComponent<SkinnedMeshRenderer>().material = shoes.material;
@@ -1152,8 +1152,8 @@ public class DressUpManager : MonoBehaviour
     /// </summary>
     public void PlayParticle()
     {
-        foreach (Transform transform in this.fullParticle)
-            transform.GetComponent<ParticleSystem>().Play();
+        foreach (Transform child in this.fullParticle)
+            child.GetComponent<ParticleSystem>().Play();
         // Rebind resets the Animator to its default pose. Without it, calling Play on a state that
         // is already playing would not restart it from the beginning.
         this.fullParticle.GetComponent<Animator>().Rebind();
