@@ -138,13 +138,12 @@ public class AndroidTool : MonoBehaviour
     /// <summary>
     /// 视频广告
     /// </summary>
-    private void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
+    private void Ad1Func(AndroidToolEnum type = AndroidToolEnum.None)
     {
-        int j = (int)i;
-        Debug.Log(String.Format("视频广告{0}", i));
+        Debug.Log(String.Format("视频广告{0}", type));
         // The enum's integer value is sent as a string. The host returns it in AdSuccessCallBack
         // to pick the callback.
-        jo.Call(gameVideo1,j+"");
+        jo.Call(gameVideo1, ((int)type).ToString());
     }
 
     public void Ad2Func()
@@ -246,9 +245,9 @@ public class AndroidTool : MonoBehaviour
     /// <summary>
     /// 设置发行版本号
     /// </summary>
-    public void SetVersion(string _A)
+    public void SetVersion(string version)
     {
-        PlayerPrefs.SetString("VersionNum", _A);
+        PlayerPrefs.SetString("VersionNum", version);
     }
     /// <summary>
     /// 获取发行版本号
